@@ -1,0 +1,4 @@
+public interface BulletInterface
+{
+    void SetDamage(float damage);
+}
