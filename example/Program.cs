@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using static Level;
 
 // Unity's part. Arguments: the cursor's x and y on screen, the seconds fire is held.
-Load();
 Input.mousePosition = new Vector3(float.Parse(args[0]), float.Parse(args[1]));
+Load();
 PlayerGun.StartShooting(true);
 for (float time = 0; time < float.Parse(args[2]); time += 0.1f)
     Frame();
@@ -37,8 +37,8 @@ void Frame()
 void Show()
 {
     Console.WriteLine($"gun angle {GunPivot.rotation}, cooldown {CooldownSlider.value}, health {HealthSlider.value}, hurt {HurtVisual.activeSelf}, death panel {DeathPanel.activeSelf}");
-    foreach (var body in Engine.Scene.FindAll(o => o.activeSelf && o.GetComponent<Rigidbody2D>()))
-        Console.WriteLine($"  {body.name} at {body.transform.position}, velocity {body.GetComponent<Rigidbody2D>().velocity}");
+    foreach (var shown in Engine.Scene.FindAll(o => o.activeSelf))
+        Console.WriteLine($"  {shown.name} at {shown.transform.position}, velocity {shown.GetComponent<Rigidbody2D>()?.velocity}");
 }
 
 // Scene 0. Inactive objects, as prefabs and hidden panels, are not run.

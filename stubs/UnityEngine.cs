@@ -206,7 +206,7 @@ public enum ForceMode2D { Force, Impulse }
 
 public class Rigidbody2D : Component
 {
-    public Vector3 velocity;
+    public Vector2 velocity;
 
     public void AddForce(Vector2 force, ForceMode2D mode) =>
         velocity += force * (mode == ForceMode2D.Impulse ? 1.0f : Time.deltaTime);

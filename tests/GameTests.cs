@@ -19,7 +19,6 @@ public class GameTests
     [Fact]
     public void HeldFireShootsEachCooldown()
     {
-        var camera = Camera.main.transform.position;
         PlayerGun.StartShooting(true);
         Run(2);
         var shot = Shots()[0];
@@ -27,11 +26,12 @@ public class GameTests
         Assert.Equal(shot.transform.right * 100.0f, shot.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(0.1f, CooldownSlider.value);
         Assert.Equal("Attack", Player.GetComponent<AudioSource>().clip.name);
-        Assert.NotEqual(camera, Camera.main.transform.position);
+        Assert.NotEqual(default, Camera.main.transform.position);
         Run(5);
         PlayerGun.StartShooting(false);
         Run(9);
         Assert.Equal(2, Shots().Length);
+        Assert.Equal(default, Camera.main.transform.position);
     }
 
     [Fact]
